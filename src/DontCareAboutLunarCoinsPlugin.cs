@@ -61,7 +61,7 @@ namespace DontCareAboutLunarCoins
                     // We want the client user to see the coins, but the SyncVar doesn't run client-side
                     // so we'll just edit the value manually
                     if (networkUser.localUser != null)
-                        networkUser.localUser.userProfile.coins = (uint)_value;
+                        networkUser.localUser.userProfile.coins = _value;
                 }
             }
         }
